@@ -80,7 +80,7 @@ public static class Scenes
         }
     }
 
-    // "wait SECONDS", or a tap: "OBJECT METHOD [NUMBER]", then one frame.
+    // "wait SECONDS", or a tap: "OBJECT METHOD [NUMBER]", in one frame.
     public static void Command(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -96,7 +96,6 @@ public static class Scenes
             Console.WriteLine("no such tap here: " + line);
             return;
         }
-        method.Invoke(script, words.Skip(2).Select(word => (object)int.Parse(word)).ToArray());
-        Player.Frame();
+        Player.Frame(() => method.Invoke(script, words.Skip(2).Select(word => (object)int.Parse(word)).ToArray()));
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -54,7 +55,7 @@ public class Jobs
         Assert.Contains("Sowar_Names plays Sound/Muhammad_Sowar_Names/MB_32", Play("Main", "Sura_32 Click"));
         Assert.Equal(108, PlayerPrefs.GetInt("SooraSel", 0));
         Assert.Equal(.2f, Find<AudioSource>("Nashid").volume);
-        Play(null, "wait 1");
+        Play(null, "wait 1.5");
         Assert.Equal("Icon", OpenScene);
     }
 
@@ -115,5 +116,104 @@ public class Jobs
             Play(scene, "Exit Exit");
             Assert.Equal("Main", OpenScene);
         }
+    }
+
+    // Opens the stage on the sura, and taps Next once the teacher has begun.
+    static string Recite(string scene, int sura, params string[] commands)
+    {
+        PlayerPrefs.SetInt("SooraSel", sura);
+        return Play(scene, "wait 4") + Play(null, commands);
+    }
+
+    [Fact]
+    public void J8_TeacherThenChildrenReciteEachSegmentWithItsPicture()
+    {
+        string output = Recite("Scene_1", 108, "wait 1.5");
+        Assert.Contains("Ahmad-Sound plays Sound/Ahmad-End/108_1_A", output);
+        Assert.Contains("M-1 Speak True", output);
+        Assert.Contains("Kids-Sound plays Sound/Kids-End/108_1_S_B", output);
+        Assert.Contains("M-17 Speak True", output);
+        Assert.Equal(-634, GameObject.Find("Char-1").transform.localPosition.x);
+        Assert.Equal(686, GameObject.Find("Char-17").transform.localPosition.x);
+        output = Play(null, "wait .5");
+        Assert.Contains("Ahmad-Sound plays Sound/Ahmad-End/108_2_A", output);
+        Assert.Contains("Ayah Ayah/QuranPic-108-1 alpha 1", output);
+        Assert.Contains("Ayah-Back plays Ayah-Back", output);
+    }
+
+    // Plays the sura to its end in the repeat mode, and returns the scene that opens then.
+    static string AfterTheLastSegment(int mode, string scene, int sura)
+    {
+        PlayerPrefs.SetInt("SettingSel", mode);
+        string output = Recite(scene, sura, Enumerable.Repeat("Next Next", 10).Append("wait 2").ToArray());
+        Assert.Contains("Ahmad-Sound stopped", output);
+        Assert.Contains("Kids-Sound stopped", output);
+        return OpenScene;
+    }
+
+    [Fact]
+    public void J9_EndOfASuraGoesWhereTheRepeatModeSays()
+    {
+        Assert.Equal("Main", AfterTheLastSegment(1, "Scene_2", 108));
+        Assert.Equal("Scene_3", AfterTheLastSegment(2, "Scene_2", 108));
+        Assert.Equal("Main", AfterTheLastSegment(2, "Scene_6", 108));
+        Assert.Equal("Scene_3", AfterTheLastSegment(3, "Scene_2", 108));
+        Assert.Equal(109, PlayerPrefs.GetInt("SooraSel", 0));
+        Assert.Equal("Scene_1", AfterTheLastSegment(3, "Scene_6", 114));
+        Assert.Equal(77, PlayerPrefs.GetInt("SooraSel", 0));
+    }
+
+    [Fact]
+    public void J10_PlayPauseNextPrevAndExit()
+    {
+        Recite("Scene_1", 108, "Play PlayPause");
+        AudioSource teacher = Find<AudioSource>("Ahmad-Sound");
+        Assert.False(teacher.isPlaying);
+        Play(null, "Play PlayPause");
+        Assert.True(teacher.isPlaying);
+        Assert.DoesNotContain("Ahmad-Sound", Play(null, "Prev Prev"));
+        Play(null, "Next Next");
+        Assert.Equal("Sound/Ahmad-End/108_2_A", teacher.clip.name);
+        string output = Play(null, "Prev Prev");
+        Assert.Equal("Sound/Ahmad-End/108_1_A", teacher.clip.name);
+        Assert.Contains("Ayah-Back plays Ayah-Back-Out", output);
+        Assert.Equal(0, Find<Image>("Ayah").color.a);
+        Play(null, Enumerable.Repeat("Next Next", 6).ToArray());
+        Assert.Equal("Sound/Ahmad-End/108_5_A", teacher.clip.name);
+        Play(null, "Play Exit");
+        Assert.Equal("Icon", OpenScene);
+    }
+
+    [Fact]
+    public void J11_ACharacterTakesThePlaceOfTheTappedOne()
+    {
+        string output = Recite("Scene_1", 108, "wait 1.5", "Char-1 ShowCharacterWin");
+        Assert.Contains("Character-Window Show", output);
+        Assert.Equal(.5f, Find<Image>("CharCyrc-5").color.a);
+        Assert.Equal(0, Find<Image>("CharCyrc-12").color.a);
+        Play(null, "CharCyrc-5 SelChar");
+        Assert.Equal(10000, GameObject.Find("Char-12").transform.localPosition.x);
+        Assert.Equal(-634, GameObject.Find("Char-1").transform.localPosition.x);
+        Play(null, "wait 1");
+        Assert.Contains("M-12 Speak True", Play(null, "CharCyrc-12 SelChar"));
+        Assert.Equal(-634, GameObject.Find("Char-12").transform.localPosition.x);
+        Assert.Equal(-1, GameObject.Find("Char-12").transform.localScale.x);
+        Assert.Equal(10000, GameObject.Find("Char-1").transform.localPosition.x);
+        Assert.Equal(1, GameObject.Find("Char-1").transform.localScale.x);
+        Assert.Equal(12, Find<CheckSound>("Next").Solo);
+        Assert.Contains("Character-Window Hide", Play(null, "Char-12 HideCharacterWin"));
+    }
+
+    [Fact]
+    public void J12_StageSoundsSwitchOffAndOn()
+    {
+        Play("Scene_1", "Char-1 PlaySFX");
+        Assert.False(Find<AudioSource>("SFX_1").isPlaying);
+        Play(null, "Char-1 PlaySFX", "Char-1 PlaySound");
+        Assert.True(Find<AudioSource>("SFX_1").isPlaying);
+        Assert.True(Find<AudioSource>("SFX_2").isPlaying);
+        Play("Scene_4", "Char-1 PlaySFX", "Char-1 PlaySound");
+        Assert.False(Find<AudioSource>("SFX_1").isPlaying);
+        Assert.False(Find<AudioSource>("SFX_2").isPlaying);
     }
 }

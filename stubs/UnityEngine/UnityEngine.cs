@@ -33,11 +33,13 @@ namespace UnityEngine
             Show(true);
         }
 
-        public static void Frame()
+        // A frame, with a tap, if given, before the scripts' Update.
+        public static void Frame(Action tap = null)
         {
             frame++;
             foreach (GameObject o in objects)
                 o.GetComponent<AudioSource>()?.Run();
+            tap?.Invoke();
             Call("Update");
             foreach (IEnumerator routine in routines.ToArray())
                 if (!(routine.Current is WaitUntil wait && !wait.done()) && !routine.MoveNext())
