@@ -263,7 +263,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        // The display, set by the player.
+        // The display, set by the example.
         public static Resolution currentResolution = new Resolution { width = 1920, height = 1080 };
         public static int sleepTimeout;
 
