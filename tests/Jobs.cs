@@ -118,7 +118,7 @@ public class Jobs
         }
     }
 
-    // Opens the stage on the sura, and taps Next once the teacher has begun.
+    // Opens the stage on the sura, and plays the commands once the teacher has begun.
     static string Recite(string scene, int sura, params string[] commands)
     {
         PlayerPrefs.SetInt("SooraSel", sura);

@@ -51,9 +51,11 @@ namespace UnityEngine
 
         public static void Wait(float seconds)
         {
-            for (int i = (int)Math.Round(seconds * 50); i > 0 && !quit; i--)
+            for (int i = Frames(seconds); i > 0 && !quit; i--)
                 Frame();
         }
+
+        internal static int Frames(float seconds) => (int)Math.Round(seconds * 50);
 
         internal static void Print(string line) =>
             Console.WriteLine((frame / 50f).ToString("0.00", CultureInfo.InvariantCulture) + " " + line);
@@ -67,12 +69,15 @@ namespace UnityEngine
         static void Show(bool print)
         {
             foreach (Component component in objects.SelectMany(o => o.components))
-                if (component.State != component.shown)
+            {
+                string state = component.State;
+                if (state != component.shown)
                 {
-                    component.shown = component.State;
+                    component.shown = state;
                     if (print)
-                        Print(component.name + " " + component.shown);
+                        Print(component.name + " " + state);
                 }
+            }
         }
     }
 
@@ -151,7 +156,7 @@ namespace UnityEngine
 
     public class WaitForSeconds : WaitUntil
     {
-        public WaitForSeconds(float seconds) : this(Player.frame + (int)Math.Round(seconds * 50)) { }
+        public WaitForSeconds(float seconds) : this(Player.frame + Player.Frames(seconds)) { }
 
         WaitForSeconds(int frame) : base(() => Player.frame >= frame) { }
     }
