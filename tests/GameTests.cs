@@ -8,8 +8,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs, played as the example plays them: its scenes and its commands.
-public class Jobs
+// The game, played as the example plays it: its scenes and its commands.
+public class GameTests
 {
     // Opens the scene (none: stays in the open one), plays the commands, and returns what was printed.
     static string Play(string scene, params string[] commands)
@@ -32,7 +32,7 @@ public class Jobs
     static string OpenScene => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void J1_WideDisplayIsFittedTo16By9()
+    public void WideDisplayIsFittedTo16By9()
     {
         Screen.currentResolution = new Resolution { width = 2340, height = 1080 };
         Assert.Contains("resolution 2340x1316 fullscreen", Play("Main"));
@@ -41,7 +41,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J2_MainPlaysAnAnthemAndSwitchesOnTheSavedRepeatMode()
+    public void MainPlaysAnAnthemAndSwitchesOnTheSavedRepeatMode()
     {
         PlayerPrefs.SetInt("SettingSel", 2);
         Assert.Matches(@"Nashid plays Sound/Anashid/[123]\s", Play("Main"));
@@ -50,7 +50,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J3_PickingASuraSaysItsNameThenOpensThePicker()
+    public void PickingASuraSaysItsNameThenOpensThePicker()
     {
         Assert.Contains("Sowar_Names plays Sound/Muhammad_Sowar_Names/MB_32", Play("Main", "Sura_32 Click"));
         Assert.Equal(108, PlayerPrefs.GetInt("SooraSel", 0));
@@ -60,7 +60,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J3_J4_DimmedButtonsAndTheOpenSettingsWindowAreIgnored()
+    public void DimmedButtonsAndTheOpenSettingsWindowAreIgnored()
     {
         Play("Main");
         foreach (string button in new[] { "Sura_3", "Help", "About", "Exit", "Setting" })
@@ -78,7 +78,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J4_MenuOpensHelpAboutAndSettingsAndQuits()
+    public void MenuOpensHelpAboutAndSettingsAndQuits()
     {
         Assert.Contains("Character-Window Show", Play("Main", "Setting Setting"));
         Play("Main", "Help Help");
@@ -90,7 +90,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J5_RepeatModeIsSavedAndShownNextTime()
+    public void RepeatModeIsSavedAndShownNextTime()
     {
         Play("Main", "3 SettingChange 3");
         Assert.Equal(3, PlayerPrefs.GetInt("SettingSel", 0));
@@ -99,7 +99,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J6_PickerOpensTheStageOrMain()
+    public void PickerOpensTheStageOrMain()
     {
         Play("Icon", "Icon_4 Click");
         Assert.Equal(4, PlayerPrefs.GetInt("SceneSel", 0));
@@ -109,7 +109,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J7_HelpAndAboutExitToMain()
+    public void HelpAndAboutExitToMain()
     {
         foreach (string scene in new[] { "Help", "About" })
         {
@@ -126,7 +126,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J8_TeacherThenChildrenReciteEachSegmentWithItsPicture()
+    public void TeacherThenChildrenReciteEachSegmentWithItsPicture()
     {
         string output = Recite("Scene_1", 108, "wait 1.5");
         Assert.Contains("Ahmad-Sound plays Sound/Ahmad-End/108_1_A", output);
@@ -152,7 +152,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J9_EndOfASuraGoesWhereTheRepeatModeSays()
+    public void EndOfASuraGoesWhereTheRepeatModeSays()
     {
         Assert.Equal("Main", AfterTheLastSegment(1, "Scene_2", 108));
         Assert.Equal("Scene_3", AfterTheLastSegment(2, "Scene_2", 108));
@@ -164,7 +164,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J10_PlayPauseNextPrevAndExit()
+    public void PlayPauseNextPrevAndExit()
     {
         Recite("Scene_1", 108, "Play PlayPause");
         AudioSource teacher = Find<AudioSource>("Ahmad-Sound");
@@ -185,7 +185,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J11_ACharacterTakesThePlaceOfTheTappedOne()
+    public void ACharacterTakesThePlaceOfTheTappedOne()
     {
         string output = Recite("Scene_1", 108, "wait 1.5", "Char-1 ShowCharacterWin");
         Assert.Contains("Character-Window Show", output);
@@ -205,7 +205,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J12_StageSoundsSwitchOffAndOn()
+    public void StageSoundsSwitchOffAndOn()
     {
         Play("Scene_1", "Char-1 PlaySFX");
         Assert.False(Find<AudioSource>("SFX_1").isPlaying);
