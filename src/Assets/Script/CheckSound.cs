@@ -123,9 +123,9 @@ public class CheckSound : MonoBehaviour
                         SID = 1;
                     else
                         SID++;
-                    int asd = PlayerPrefs.GetInt("SooraSel", 1);
-                    if (asd < 114)
-                        PlayerPrefs.SetInt("SooraSel", asd + 1);
+                    int SooraNum = PlayerPrefs.GetInt("SooraSel", 1);
+                    if (SooraNum < 114)
+                        PlayerPrefs.SetInt("SooraSel", SooraNum + 1);
                     else
                         PlayerPrefs.SetInt("SooraSel", 77);
 

@@ -67,25 +67,25 @@ public class Game_Play : MonoBehaviour
         {
             return;
         }
-        string[] CharNum = this.name.Split(new char[] { '-' });
+        string[] NameParts = this.name.Split(new char[] { '-' });
 
-        GameObject.Find("Char-" + CharNum[1]).transform.localPosition = new Vector3(GameObject.Find(CharSelected).transform.localPosition.x, GameObject.Find("Char-" + CharNum[1]).transform.localPosition.y, GameObject.Find("Char-" + CharNum[1]).transform.localPosition.z);
+        GameObject.Find("Char-" + NameParts[1]).transform.localPosition = new Vector3(GameObject.Find(CharSelected).transform.localPosition.x, GameObject.Find("Char-" + NameParts[1]).transform.localPosition.y, GameObject.Find("Char-" + NameParts[1]).transform.localPosition.z);
         GameObject.Find(CharSelected).transform.localPosition = new Vector3(10000, GameObject.Find(CharSelected).transform.localPosition.y, GameObject.Find(CharSelected).transform.localPosition.z);
 
         if (GameObject.Find(CharSelected).transform.localScale.x < 1)
             GameObject.Find(CharSelected).transform.localScale = new Vector3(GameObject.Find(CharSelected).transform.localScale.x*-1, GameObject.Find(CharSelected).transform.localScale.y, GameObject.Find(CharSelected).transform.localScale.z);
-        CharSelected = "Char-" + CharNum[1];
+        CharSelected = "Char-" + NameParts[1];
 
         if (GameObject.Find(CharSelected).transform.localPosition.x == CharsPos[0])
         {
             if (SceneManager.GetActiveScene().name != "Scene_4" && SceneManager.GetActiveScene().name != "Scene_6")
                 GameObject.Find(CharSelected).transform.localScale = new Vector3(GameObject.Find(CharSelected).transform.localScale.x * -1, GameObject.Find(CharSelected).transform.localScale.y, GameObject.Find(CharSelected).transform.localScale.z);
-            GameObject.Find("Ahmad-Sound").GetComponent<CheckSound>().Solo = int.Parse(CharNum[1]);
-            GameObject.Find("Play").GetComponent<CheckSound>().Solo = int.Parse(CharNum[1]);
-            GameObject.Find("Next").GetComponent<CheckSound>().Solo = int.Parse(CharNum[1]);
-            GameObject.Find("Prev").GetComponent<CheckSound>().Solo = int.Parse(CharNum[1]);
+            GameObject.Find("Ahmad-Sound").GetComponent<CheckSound>().Solo = int.Parse(NameParts[1]);
+            GameObject.Find("Play").GetComponent<CheckSound>().Solo = int.Parse(NameParts[1]);
+            GameObject.Find("Next").GetComponent<CheckSound>().Solo = int.Parse(NameParts[1]);
+            GameObject.Find("Prev").GetComponent<CheckSound>().Solo = int.Parse(NameParts[1]);
             if (GameObject.Find("Ahmad-Sound").GetComponent<AudioSource>().isPlaying)
-                GameObject.Find("M-" + CharNum[1]).GetComponent<Animator>().SetBool("Speak", true);
+                GameObject.Find("M-" + NameParts[1]).GetComponent<Animator>().SetBool("Speak", true);
             
         }
         CheckCharOnStage();

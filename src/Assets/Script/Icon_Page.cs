@@ -16,10 +16,10 @@ public class Icon_Page : MonoBehaviour
 
     public void Click()
     {
-        string[] AnosName = this.name.Split(new char[] { '_' });
-        int asd = int.Parse(AnosName[1]);
-        PlayerPrefs.SetInt("SceneSel", asd);
-        Application.LoadLevel("Scene_" + AnosName[1]);
+        string[] NameParts = this.name.Split(new char[] { '_' });
+        int SceneSel = int.Parse(NameParts[1]);
+        PlayerPrefs.SetInt("SceneSel", SceneSel);
+        Application.LoadLevel("Scene_" + NameParts[1]);
     }
 
     public void Exit()

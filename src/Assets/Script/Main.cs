@@ -19,9 +19,9 @@ public class Main : MonoBehaviour
             GameObject.Find("" + PlayerPrefs.GetInt("SettingSel", 1)).GetComponent<UnityEngine.UI.Toggle>().isOn = true;
         }
 
-        int SuraNum = Random.Range(1, 4);
+        int NashidNum = Random.Range(1, 4);
 
-        GameObject.Find("Nashid").GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sound/Anashid/" + SuraNum);
+        GameObject.Find("Nashid").GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sound/Anashid/" + NashidNum);
         GameObject.Find("Nashid").GetComponent<AudioSource>().Play();
     }
 
@@ -47,15 +47,15 @@ public class Main : MonoBehaviour
         {
             return;
         }
-        string[] AnosName = this.name.Split(new char[] { '_' });
-        int asd = int.Parse(AnosName[1]);
+        string[] NameParts = this.name.Split(new char[] { '_' });
+        int SooraSel = int.Parse(NameParts[1]);
 
-        asd = asd + 76;
+        SooraSel = SooraSel + 76;
 
-        PlayerPrefs.SetInt("SooraSel", asd);
+        PlayerPrefs.SetInt("SooraSel", SooraSel);
 
         GameObject.Find("Nashid").GetComponent<AudioSource>().volume = .2f;
-        GameObject.Find("Sowar_Names").GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sound/Muhammad_Sowar_Names/MB_" + (asd-76));
+        GameObject.Find("Sowar_Names").GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sound/Muhammad_Sowar_Names/MB_" + (SooraSel-76));
         GameObject.Find("Sowar_Names").GetComponent<AudioSource>().Play();
 
         StartCoroutine(Wait());
@@ -105,9 +105,9 @@ public class Main : MonoBehaviour
         Application.LoadLevel("About");
     }
 
-    public void SettingChange(int asd)
+    public void SettingChange(int SettingSel)
     {
-        PlayerPrefs.SetInt("SettingSel", asd);
+        PlayerPrefs.SetInt("SettingSel", SettingSel);
     }
 
     
