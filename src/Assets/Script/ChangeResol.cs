@@ -7,14 +7,13 @@ public class ChangeResol : MonoBehaviour
     {
 
         float AxisWidth = Screen.currentResolution.width;
-        float AxisHeight;
 
         // Calculate height to width ratio
-        AxisHeight = ((float)(Screen.currentResolution.height) / (float)(Screen.currentResolution.width));
+        float HeightToWidth = (float)Screen.currentResolution.height / Screen.currentResolution.width;
 
-        if (AxisHeight < .5625f)
+        if (HeightToWidth < .5625f)
         {
-            Screen.SetResolution(Screen.currentResolution.width, (int)(AxisWidth * (float).5625), true);
+            Screen.SetResolution(Screen.currentResolution.width, (int)(AxisWidth * .5625f), true);
         }
     }
 

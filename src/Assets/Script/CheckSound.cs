@@ -12,14 +12,13 @@ public class CheckSound : MonoBehaviour
     static int SooraSel;
     static bool PlayAni;
     public Animation anim;
-    static Color ctemp;
+    static Color AyahColor;
 
     // Use this for initialization
     void Start()
     {
         PlayAni = false;
-        string SAC = "9,45,49,44,31,22,39,27,28,19,22,28,34,22,17,23,13,10,11,21,7,16,10,13,13,10,6,12,7,7,9,5,8,6,7,6,7,8";
-        SowarAyaCount = SAC.Split(new char[] { ',' });
+        SowarAyaCount = "9,45,49,44,31,22,39,27,28,19,22,28,34,22,17,23,13,10,11,21,7,16,10,13,13,10,6,12,7,7,9,5,8,6,7,6,7,8".Split(new char[] { ',' });
         SFile = 0;
         AhmOrKids = 0;
         Solo = 1;
@@ -155,9 +154,9 @@ public class CheckSound : MonoBehaviour
 
         if (SFile > 1)
         {
-            ctemp = GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color;
-            ctemp.a = 1f;
-            GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color = ctemp;
+            AyahColor = GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color;
+            AyahColor.a = 1f;
+            GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color = AyahColor;
             GameObject.Find("Ayah-Back").GetComponent<Animation>().Play("Ayah-Back");
         }
         GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>("Ayah/" + "QuranPic-" + SooraSel + "-" + (SFile - 1));
@@ -257,9 +256,9 @@ public class CheckSound : MonoBehaviour
             SFile = SFile - 2;
             if (SFile == 0)
             {
-                ctemp = GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color;
-                ctemp.a = 0f;
-                GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color = ctemp;
+                AyahColor = GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color;
+                AyahColor.a = 0f;
+                GameObject.Find("Ayah").GetComponent<UnityEngine.UI.Image>().color = AyahColor;
                 GameObject.Find("Ayah-Back").GetComponent<Animation>().Play("Ayah-Back-Out");
             }
             for (int i = 1; i < 21; i++)

@@ -99,7 +99,7 @@ public class Game_Play : MonoBehaviour
         }
         for (int i = 1; i < 21; i++)
         {
-            for (int j = 0; j < 7; j++)
+            for (int j = 0; j < CharsPos.Length; j++)
             {
 
                 if (GameObject.Find("Char-" + i).transform.localPosition.x == CharsPos[j])
